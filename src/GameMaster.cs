@@ -28,7 +28,7 @@ public class GameMaster : MonoBehaviour {
 		if (np.hPoints >= 5)
 		{
 			np.hPoints = 5;
-			Debug.Log ("the player has died");
+			Debug.Log ("HP capped at its maximum");
 		}
 	}
 }
